@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Central access to the player components; the static instance is never assigned here.
+/// Central access to the player components; the static instance is the player set in Awake.
 /// </summary>
 public class CharacterControl : MonoBehaviour {
 
@@ -18,6 +18,10 @@ public class CharacterControl : MonoBehaviour {
 	public AudioSource levelSource; //audio from leveling up
 
 	public Animator animator;
+
+	void Awake () {
+		instance = this;
+	}
 
 	//called by animator to play death audio
 	public void PlayDeath () {
