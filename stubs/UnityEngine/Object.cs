@@ -74,21 +74,13 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool started;
-		List<(string method, float delay)> invokes = new();
+		readonly List<(string method, float delay)> invokes = new();
 
 		// Calls the named method once, when the delay has passed in frame time.
 		public void Invoke(string methodName, float time) => invokes.Add((methodName, time));
 
 		internal void Send(string method) =>
 			GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
-
-		internal override Component Copy()
-		{
-			MonoBehaviour copy = (MonoBehaviour)base.Copy();
-			copy.invokes = new();
-			copy.started = false;
-			return copy;
-		}
 
 		internal override void Tick(float deltaTime)
 		{
