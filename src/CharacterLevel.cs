@@ -103,8 +103,8 @@ public class CharacterLevel : MonoBehaviour {
 		{
 			currExp = value;
 
-			// A single large gain can raise several levels; maxLevel is not enforced here.
-			while(currExp >= ExpToNextLevel)
+			// A single large gain can raise several levels, up to maxLevel.
+			while(currExp >= ExpToNextLevel && currLevel < maxLevel)
 			{
 				// Surplus carries over: 450 experience at level 1 leaves 350 toward level 2.
 				currExp -= ExpToNextLevel; //reset experience

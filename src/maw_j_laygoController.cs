@@ -25,11 +25,13 @@ public class maw_j_laygoController : MonoBehaviour {
 	
 	/// <summary>
 	/// 23/72 of the clip is about 0.319 normalized time; the tolerance is 0.25/72, a quarter frame.
+	/// The hit lands once a swing, on the first frame that reaches the window.
 	/// </summary>
 	int frameCount = 72; // 24 fps * 3 seconds
     int triggerFrame = 23; // approximate frame where sword hits character
     float deltaTime = 0.0034722222f; // tolerance around the hit time
     float triggerTime = 23f/72; // trigger time for when the attack hits	
+	float lastNormalizedTime; // attack time at the previous frame
 	
 	private float timeSinceDead = 0;
 	
@@ -132,6 +134,7 @@ public class maw_j_laygoController : MonoBehaviour {
 			}
 		}else
 		{	
+			float normalizedTime = animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
 			//If is attacking, verify is player is in range, turn towards them
 			if(!playerHealth.isDead && Vector3.Distance(player.transform.position, transform.position) < 4) 
 			{
@@ -140,9 +143,8 @@ public class maw_j_laygoController : MonoBehaviour {
                	rotation.z = 0;
                	transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 10);
 
-				// Damage lands only in the narrow window around the hit frame. A frame that skips
-				// the window lands no hit, and two frames in it land twice.
-				if(Mathf.Abs(animator.GetCurrentAnimatorStateInfo(0).normalizedTime - triggerTime) < deltaTime)
+				// Damage lands on the frame that reaches the window around the hit frame, once a swing.
+				if(lastNormalizedTime < triggerTime - deltaTime && normalizedTime >= triggerTime - deltaTime)
 				{
 					//if on the hit frame, attack
 					player.GetComponent<CharacterHealth>().CurrentHealth -= power;
@@ -151,6 +153,7 @@ public class maw_j_laygoController : MonoBehaviour {
 				}
 				
 			}
+			lastNormalizedTime = normalizedTime;
 		}
 	}
 	

@@ -211,6 +211,12 @@ public class JobTests
 		Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsTag("attack"));
 		Assert.Contains(source.clip, sounds.hit);
 		Assert.True(Vector3.Distance(player.transform.position, enemy.transform.position) < 4);
+		// One hit a swing, whether frames fall twice in the window or skip it.
+		Area.Run(0.5f);
+		Assert.Equal(55, control.characterHealth.currentHealth);
+		for (int frame = 0; frame < 45; frame++)
+			Engine.Frame(1f / 15);
+		Assert.Equal(10, control.characterHealth.currentHealth);
 
 		player.transform.position = new Vector3(100, 0, 100);
 		Area.Run(8);
