@@ -118,7 +118,7 @@ public class CharacterLevel : MonoBehaviour {
 
 			// Needs Start to have run, or levelText and expBar are null.
 			levelText.text = currLevel.ToString();
-			expBar.value = (float)currExp/(float)ExpToNextLevel;
+			expBar.value = (float)currExp/ExpToNextLevel;
 		}
 	}
 	

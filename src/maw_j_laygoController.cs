@@ -15,7 +15,7 @@ public class maw_j_laygoController : MonoBehaviour {
 	private Vector3 startingPosition, movePosition;
 	private State state;
 	
-	private float timeToDisappear = (float) 10.0;
+	private float timeToDisappear = 10.0f;
 	
 	private int power;
 
@@ -29,7 +29,7 @@ public class maw_j_laygoController : MonoBehaviour {
 	/// </summary>
 	int frameCount = 72; // 24 fps * 3 seconds
     int triggerFrame = 23; // approximate frame where sword hits character
-    float deltaTime = 0.0034722222f; // tolerance around the hit time
+    float hitTolerance = 0.0034722222f; // tolerance around the hit time
     float triggerTime = 23f/72; // trigger time for when the attack hits	
 	float lastNormalizedTime; // attack time at the previous frame
 	
@@ -144,7 +144,7 @@ public class maw_j_laygoController : MonoBehaviour {
                	transform.rotation = Quaternion.Slerp(transform.rotation, rotation, Time.deltaTime * 10);
 
 				// Damage lands on the frame that reaches the window around the hit frame, once a swing.
-				if(lastNormalizedTime < triggerTime - deltaTime && normalizedTime >= triggerTime - deltaTime)
+				if(lastNormalizedTime < triggerTime - hitTolerance && normalizedTime >= triggerTime - hitTolerance)
 				{
 					//if on the hit frame, attack
 					player.GetComponent<CharacterHealth>().CurrentHealth -= power;
